@@ -1,0 +1,31 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Where a banner is anchored on the screen.
+    /// </summary>
+    public enum AdPosition
+    {
+        Top = 0,
+        Bottom = 1,
+        TopLeft = 2,
+        TopRight = 3,
+        BottomLeft = 4,
+        BottomRight = 5,
+        Center = 6,
+    }
+
+    public enum Gender
+    {
+        Unknown = 0,
+        Male = 1,
+        Female = 2,
+    }
+
+    /// <summary>
+    /// Has a single value only.
+    /// </summary>
+    public enum NativeAdType
+    {
+        CustomTemplate = 0,
+    }
+}

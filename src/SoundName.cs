@@ -1,0 +1,37 @@
+/// <summary>
+/// These values must stay in step with the order of the clips SoundManager uses.
+/// </summary>
+public enum SoundName
+{
+    cirmusic = 0,
+    jiesuan = 1,
+    tanqiubeijing = 2,
+    tanqiubeijing2 = 3,
+    click1 = 4,
+    dahebing = 5,
+    daojishi = 6,
+    fashe = 7,
+    feifacaozuo = 8,
+    goumai = 9,
+    hebing = 10,
+    hebing2 = 11,
+    huode = 12,
+    jiazai = 13,
+    jiazaijinru = 14,
+    jiazaiwancheng = 15,
+    jumaoclick = 16,
+    maojiao0 = 17,
+    maojiao1 = 18,
+    maojiao2 = 19,
+    maojiao3 = 20,
+    maojiao4 = 21,
+    pengzhuang = 22,
+    shengli = 23,
+    zhanting = 24,
+    chidongxi = 25,
+    shengjile = 26,
+    tisheng = 27,
+    wanchengmubiao = 28,
+    chuzheng = 29,
+    click = 30,
+}
