@@ -492,6 +492,7 @@ public class GameMain : MonoBehaviour {
 	}
 	public void loadDada(){
         jsonConfig.loadMaoXinxi();
+        jsonConfig.loadCZMaoXinxi();
         JumaoObj.GetComponent<MaoMoudle>().initMoudle();
         JumaoObj.GetComponent<MaoMoudle>().food = JumaoScript.mZhi.ziyuan;
         JumaoObj.GetComponent<MaoMoudle>().sysnShow();

@@ -1189,12 +1189,14 @@ using UnityEngine.UI;
         public void initNewBaimao(int mao)
         {
             int num = 0;
+            ArrayList chuzheng = new ArrayList();
             for (int i = 0; i < GMmanager.chuzhengdemao.Count; i++)
             {
                 GameMain.CZMaoXinXi obj = (GameMain.CZMaoXinXi) GMmanager.chuzhengdemao[i];
                 if (obj.type == mao)
                 {
                     num++;
+                    chuzheng.Add(obj);
                 }
             }
             int num1 = 0;
@@ -1222,7 +1224,7 @@ using UnityEngine.UI;
             {
                 if (i < num)
                 {
-                    GameMain.CZMaoXinXi obj = (GameMain.CZMaoXinXi) GMmanager.chuzhengdemao[i];
+                    GameMain.CZMaoXinXi obj = (GameMain.CZMaoXinXi) chuzheng[i];
                     initAddmao(obj.type - 1, obj.dian);
                 }
                 else
