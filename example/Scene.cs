@@ -163,7 +163,7 @@ public static class Scene
         GameObject otherGame = Child(content, "otherGame");
         otherGame.AddComponent<otherGameLock>().isOpen = false;
         Child(otherGame, "background");
-        Child(Child(content, "me"), "music").AddComponent<Slider>();
+        Child(Child(content, "me"), "music").AddComponent<Slider>().value = 1;
 
         GameObject store = Child(canvas, "store");
         foreach (string name in new[] { "baimao", "heimao", "lanmao", "hongmao", "chuzheng" })
@@ -182,6 +182,7 @@ public static class Scene
         for (int i = 0; i < 5; i++) Child(canvas, trips[i]).AddComponent<deepButton>().leixing = i + 1;
         Child(canvas, "ziyuan").AddComponent<Text>();
         Child(canvas, "maoshu").AddComponent<Text>();
+        Child(canvas, "guanggao").AddComponent<Guanggao_Click>();
     }
 
     private static void BuildTanqiu(GameObject tanqiu)
@@ -228,7 +229,7 @@ public static class Scene
         Child(Child(canvas, "shoot"), "clock").SetActive(false);
         Child(canvas, "shezhiback").SetActive(false);
         Child(canvas, "shezhi").AddComponent<Animator>();
-        Child(canvas, "yinyue").AddComponent<Slider>();
+        Child(canvas, "yinyue").AddComponent<Slider>().value = 1;
         GameObject zhizhen = Child(canvas, "zhizhen");
         zhizhen.AddComponent<Slider>();
         zhizhen.AddComponent<zhizhen>().maoObj = mao;

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs the host example's scene and commands, one fresh scene (and save folder) a test.</summary>
+public static class Host
+{
+    public static string NewSave()
+    {
+        string save = Path.Combine(Path.GetTempPath(), "cat-tests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(save);
+        return save;
+    }
+
+    /// <summary>Builds the scene on that save folder and presses start; the home is up 4 s later.</summary>
+    public static void Start(string save = null)
+    {
+        Application.persistentDataPath = save ?? NewSave();
+        Scene.Build();
+        Program.Command("call Main Camera/start startGame startGames");
+        Program.Wait(4);
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (string c in commands) Program.Command(c);
+    }
+
+    public static GameObject Find(string path) { return Program.Find(path.Replace("Main/", "Main Camera/Main_t/Main/").Replace("Tanqiu/", "Main Camera/Tanqiu_t/Tanqiu/")); }
+
+    public static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
+
+    public static string Text(string path) { return Get<UnityEngine.UI.Text>(path).text; }
+
+    public static Main_Jumao Jumao { get { return Get<Main_Jumao>("Main/jumao"); } }
+
+    public static GameMain GM { get { return Program.Find("Main Camera/Main_t/bg_map").GetComponent<GameMain>(); } }
+
+    /// <summary>What the commands printed (the ad stand-in's lines, exceptions).</summary>
+    public static string Printed(Action run)
+    {
+        TextWriter old = Console.Out;
+        var writer = new StringWriter();
+        Console.SetOut(writer);
+        try { run(); } finally { Console.SetOut(old); }
+        return writer.ToString();
+    }
+}
