@@ -31,6 +31,40 @@ public static class Host
 
     public static GameObject Find(string path) { return Program.Find(path.Replace("Main/", "Main Camera/Main_t/Main/").Replace("Tanqiu/", "Main Camera/Tanqiu_t/Tanqiu/")); }
 
+    /// <summary>"call" with the path shortened: Main/…, Tanqiu/…, bg_map …</summary>
+    public static void Call(string line)
+    {
+        foreach (var (a, b) in new[] { ("Main/", "Main Camera/Main_t/Main/"), ("Tanqiu/", "Main Camera/Tanqiu_t/Tanqiu/"), ("bg_map", "Main Camera/Main_t/bg_map") })
+            if (line.StartsWith(a)) { line = b + line.Substring(a.Length); break; }
+        Program.Command("call " + line);
+    }
+
+    /// <summary>Holds a trip button (Main/Canvas/NAME) for one step.</summary>
+    public static void Press(string button)
+    {
+        Call("Main/Canvas/" + button + " deepButton OnPointerDown");
+        Program.Wait(0.02f);
+        Call("Main/Canvas/" + button + " deepButton OnPointerUp");
+    }
+
+    /// <summary>Makes the yellow-cat roll certain: chance (0 or 100) for rows 1..5 of the consume table.</summary>
+    public static void Yellow(int chance)
+    {
+        for (int i = 1; i <= 5; i++) GM.jsonConfig.consume[i.ToString()]["huangmao"] = chance;
+    }
+
+    public static int Food { get { return int.Parse(Text("Main/Canvas/ziyuan")); } }
+
+    public static void SetFood(int food)
+    {
+        MaoMoudle m = Get<MaoMoudle>("Main/jumao");
+        m.addFood(food - m.food);
+    }
+
+    public static string Shot { get { return SoundManager.Instance.m_ASEffect.lastOneShot.name; } }
+
+    public static shooterSystem Shooter { get { return Get<shooterSystem>("Tanqiu/mao"); } }
+
     public static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
 
     public static string Text(string path) { return Get<UnityEngine.UI.Text>(path).text; }
