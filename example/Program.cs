@@ -148,7 +148,7 @@ public static class Program
             case Text text: return " text=\"" + text.text.Replace("\n", "\\n") + "\"";
             case Slider slider: return " value=" + F(slider.value);
             case Image image: return " fill=" + F(image.fillAmount) + " alpha=" + F(image.color.a) + (image.sprite == null ? "" : " sprite=" + image.sprite.name);
-            case SpriteRenderer sprite: return " alpha=" + F(sprite.color.a);
+            case SpriteRenderer sprite: return " alpha=" + F(sprite.color.a) + (sprite.sprite == null ? "" : " sprite=" + sprite.sprite.name);
             case CanvasGroup group: return " alpha=" + F(group.alpha);
             case Animator animator: return animator.state == null ? "" : " anim=" + animator.state;
             case AudioSource audio:

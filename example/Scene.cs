@@ -102,7 +102,7 @@ public static class Scene
             GameObject cat = Prefab(cats[i]);
             cat.AddComponent<MaoMove>();
             cat.AddComponent<MaoAward>();
-            cat.AddComponent<SpriteRenderer>();
+            cat.AddComponent<SpriteRenderer>().sprite = new Sprite { name = cats[i] };
             cat.AddComponent<Animator>();
             jumaoScript.maoObj[i] = cat;
         }

@@ -6,7 +6,7 @@ using UnityEngine;
 public class shengjiMove : MonoBehaviour {
 
     public Vector2 mubiaodian;
-    public float speed = 5f;
+    public float speed = 2f;
 
     void FixedUpdate() {
         Vector3 pos = gameObject.transform.position;

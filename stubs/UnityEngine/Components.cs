@@ -29,6 +29,7 @@ namespace UnityEngine
     public class SpriteRenderer : Component
     {
         public Color color = new Color(1, 1, 1, 1);
+        public Sprite sprite;
         public int sortingOrder;
     }
 
