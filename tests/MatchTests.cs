@@ -181,7 +181,7 @@ public class MatchTests
         string day = Host.Text("Main/Canvas/biaoti/xianshi");
         Host.Start(save);
         Assert.Equal(100 + award, Host.Food);
-        Assert.Equal("第2天", day);
+        Assert.Equal("第2天", day); // fails: nothing calls syncBiaoti on the way home
     }
 
     [Fact]
