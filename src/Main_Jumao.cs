@@ -398,9 +398,9 @@ using UnityEngine.UI;
             // Food is deducted before experience is added, and saveData runs last so the saved
             // state holds both changes.
             gameObject.GetComponent<MaoMoudle>().reduceFood(num);
-            GameObject.Find("shezhi").GetComponent<mUIScript>().gengxinJiemian();
             //进行经验值添加
             addGrowUpExp(1);
+            GameObject.Find("shezhi").GetComponent<mUIScript>().gengxinJiemian();
             GMmanager.saveData();
             SoundManager.Instance.PlayEffect(SoundName.chidongxi, 1f);
         }

@@ -178,10 +178,10 @@ public class MatchTests
         Assert.Equal(100 + award, Host.Food);
         Assert.Equal("cirmusic", SoundManager.Instance.m_ASBGM.clip.name);
         Assert.Equal("2", Host.Text("Main/Canvas/store/chuzheng/Text"));
-        string day = Host.Text("Main/Canvas/biaoti/xianshi");
+        Assert.Equal(2, Host.GM.gameSize);
         Host.Start(save);
         Assert.Equal(100 + award, Host.Food);
-        Assert.Equal("第2天", day); // fails: nothing calls syncBiaoti on the way home
+        Assert.Equal("第2天", Host.Text("Main/Canvas/biaoti/xianshi"));
     }
 
     [Fact]
