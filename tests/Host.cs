@@ -8,9 +8,16 @@ using Xunit;
 /// <summary>Runs the host example's scene and commands, one fresh scene (and save folder) a test.</summary>
 public static class Host
 {
+    private static readonly string saves = Path.Combine(Path.GetTempPath(), "cat-tests");
+
+    static Host()
+    {
+        if (Directory.Exists(saves)) Directory.Delete(saves, true);
+    }
+
     public static string NewSave()
     {
-        string save = Path.Combine(Path.GetTempPath(), "cat-tests-" + Guid.NewGuid().ToString("N"));
+        string save = Path.Combine(saves, Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(save);
         return save;
     }

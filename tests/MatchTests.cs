@@ -118,6 +118,12 @@ public class MatchTests
         Host.Start();
         Enter();
         shooterSystem ss = Host.Shooter;
+        Transform mubiao = Host.Find("Tanqiu/mao/xian/mubiao").transform;
+        float ahead = mubiao.position.x;
+        Host.Do("hold LeftArrow", "wait 0.2", "release LeftArrow");
+        Assert.True(mubiao.position.x < ahead - 0.1f);
+        Host.Do("call Main Camera/Tanqiu_t/Tanqiu/Canvas/zhizhen Slider set_value 0.9", "wait 0.02");
+        Assert.True(mubiao.position.x > ahead + 0.1f);
         Transform qiu = Host.Find("Tanqiu/qiu").transform;
         for (int i = 0; i < qiu.childCount; i++) UnityEngine.Object.Destroy(qiu.GetChild(i).gameObject);
         Program.Wait(0.02f);
@@ -205,6 +211,7 @@ public class MatchTests
         Assert.False(Active("Tanqiu/Canvas/jiesuan/mianban/chenggong"));
         Assert.Equal("60000", Host.Text("Tanqiu/Canvas/jiesuan/mianban/jiesuanshuliang/jiesuanfenshu"));
         Assert.Equal("0", Host.Text("Tanqiu/Canvas/time"));
+        Assert.Equal(0, ss.overTimePlay);
     }
 
     [Fact]
