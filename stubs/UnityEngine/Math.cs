@@ -41,8 +41,6 @@ namespace UnityEngine
             if (distance <= maxDistanceDelta || distance == 0) return target;
             return current + (target - current) / distance * maxDistanceDelta;
         }
-
-        public override string ToString() { return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z); }
     }
 
     public struct Quaternion

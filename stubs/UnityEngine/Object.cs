@@ -25,15 +25,11 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static implicit operator bool(Object o) { return o != null; }
-
         public override bool Equals(object other) { return base.Equals(other); }
 
         public override int GetHashCode() { return base.GetHashCode(); }
 
         public int GetInstanceID() { return GetHashCode(); }
-
-        public override string ToString() { return name; }
 
         /// <summary>Clones a GameObject with its children and components into the scene as a new root.</summary>
         public static T Instantiate<T>(T original) where T : Object
