@@ -36,15 +36,18 @@ public static class Host
         foreach (string c in commands) Program.Command(c);
     }
 
-    public static GameObject Find(string path) { return Program.Find(path.Replace("Main/", "Main Camera/Main_t/Main/").Replace("Tanqiu/", "Main Camera/Tanqiu_t/Tanqiu/")); }
-
-    /// <summary>"call" with the path shortened: Main/…, Tanqiu/…, bg_map …</summary>
-    public static void Call(string line)
+    /// <summary>A path shortened as Main/…, Tanqiu/… or bg_map… written out from its scene root.</summary>
+    private static string Expand(string path)
     {
         foreach (var (a, b) in new[] { ("Main/", "Main Camera/Main_t/Main/"), ("Tanqiu/", "Main Camera/Tanqiu_t/Tanqiu/"), ("bg_map", "Main Camera/Main_t/bg_map") })
-            if (line.StartsWith(a)) { line = b + line.Substring(a.Length); break; }
-        Program.Command("call " + line);
+            if (path.StartsWith(a)) return b + path.Substring(a.Length);
+        return path;
     }
+
+    public static GameObject Find(string path) { return Program.Find(Expand(path)); }
+
+    /// <summary>"call" with the path shortened.</summary>
+    public static void Call(string line) { Program.Command("call " + Expand(line)); }
 
     /// <summary>Holds a trip button (Main/Canvas/NAME) for one step.</summary>
     public static void Press(string button)
