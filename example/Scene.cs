@@ -1,5 +1,5 @@
-// The host's scene: builds the object tree of shared/SCENE.md with its inspector references and
-// prefabs, as the Unity editor's scene would hold them.
+// The host's scene: builds the game's object tree with its inspector references and prefabs, as the
+// Unity editor's scene would hold them, and runs its first frame, as Unity does before any input.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -20,6 +20,7 @@ public static class Scene
         GameObject tanqiu = Child(Child(camera, "Tanqiu_t"), "Tanqiu");
         tanqiu.SetActive(false);
         BuildTanqiu(tanqiu);
+        Loop.Step();
     }
 
     private static void BuildStart(GameObject camera)

@@ -28,6 +28,8 @@ public class HomeTests
         Assert.Equal("cirmusic", SoundManager.Instance.m_ASBGM.clip.name);
         Assert.Contains("[ads] banner", printed);
         Assert.True(Host.Find("Main/tishi/1").activeSelf);
+        foreach (string gone in new[] { "startButtons", "start_image" }) Assert.False(Active(Start + gone));
+        Assert.Equal(0, Host.Get<AudioSource>("Main Camera/start").volume);
         Assert.DoesNotContain("Exception", printed);
     }
 
