@@ -191,10 +191,8 @@ public static class Scene
         GameObject mao = Child(tanqiu, "mao", 0, -1.6f);
         shooterSystem shooter = mao.AddComponent<shooterSystem>();
         mao.AddComponent<AudioSource>();
-        // zhizhen's first turn is -90°, which leaves the line pointing up.
-        GameObject xian = Child(mao, "xian");
-        xian.transform.Rotate(new Vector3(0, 0, 90));
-        Child(xian, "mubiao", 0, 1);
+        // The line points up, the launcher's neutral direction (zhizhen at 0.5).
+        Child(Child(mao, "xian"), "mubiao", 0, 1);
         shooter.obj = new GameObject[4];
         shooter.liziObj = new GameObject[4];
         for (int i = 0; i < 4; i++)

@@ -237,11 +237,12 @@ public class GameMain : MonoBehaviour {
 		System.TimeSpan span = dd.Subtract(new System.DateTime());  
 		double curtime = span.TotalDays;
 		int timel = (int)curtime;
-		// Only a forward day change resets the free count; chaoCZsize is left as is, so paid entry
-		// prices carry over across days.
+		// Only a forward day change resets the free count and the paid count, so paid entry prices
+		// rise per day.
 		if (timel - gameTime > 0) {
 			gameTime = (int)curtime;
 			curCZsize = 0;
+			chaoCZsize = 0;
 
 			saveData ();
 		}

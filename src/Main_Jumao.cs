@@ -1111,25 +1111,26 @@ using UnityEngine.UI;
         //解锁猫窝
         public void openMaojiao()
         {
-            // A nest opens only when the count equals a threshold exactly (1, 5, 8, 12, 15).
+            // A nest opens only when the count equals a threshold exactly (1, 5, 8, 12, 15), and
+            // only once: a merge can bring the count back to a threshold already passed.
             // Passing a threshold without landing on it does not open that nest.
-            if (mZhi.mao == 1)
+            if (mZhi.mao == 1 && GMmanager.maojiao < 1)
             {
                 addMaojiao(1);
             }
-            if (mZhi.mao == 5)
+            if (mZhi.mao == 5 && GMmanager.maojiao < 2)
             {
                 addMaojiao(2);
             }
-            if (mZhi.mao == 8)
+            if (mZhi.mao == 8 && GMmanager.maojiao < 3)
             {
                 addMaojiao(3);
             }
-            if (mZhi.mao == 12)
+            if (mZhi.mao == 12 && GMmanager.maojiao < 4)
             {
                 addMaojiao(4);
             }
-            if (mZhi.mao == 15)
+            if (mZhi.mao == 15 && GMmanager.maojiao < 5)
             {
                 addMaojiao(5);
             }

@@ -75,8 +75,12 @@ public class shooterSystem : MonoBehaviour {
         playKey = true;
     }
 
+    // GetKeyUp holds for one rendered frame only, which a FixedUpdate step can miss.
     void Update () {
-        
+        //按键发射
+        if (Input.GetKeyUp(KeyCode.Z)) {
+            shoot();
+        }
     }
 
     /// <summary>
@@ -84,8 +88,7 @@ public class shooterSystem : MonoBehaviour {
     /// 1.新手提示
     /// 2.游戏结束判断
     /// 3.显示秒数
-    /// 4.按键发射
-    /// 5.回复弹药
+    /// 4.回复弹药
     /// </summary>
     public void FixedUpdate() {
         //逻辑控制
@@ -127,10 +130,6 @@ public class shooterSystem : MonoBehaviour {
             SoundManager.Instance.PlayEffect(SoundName.wanchengmubiao);
             startTime = Time.time;
             gameTime = 15;
-        }
-        //按键发射
-        if (Input.GetKeyUp(KeyCode.Z)) {
-            shoot();
         }
         //游戏末尾提醒
         overGamePlay();

@@ -57,6 +57,11 @@ public class startGame : MonoBehaviour
     }
     public void startGames()
     {
+        // A second click during the fade finds the particle spawners gone; the first one counts.
+        if (isClose)
+        {
+            return;
+        }
         GameObject.Find("startButtons").GetComponent<AudioSource>().Play();
         GameObject.Find("Main Camera").transform.Find("Main_t").gameObject.SetActive(true);
         GameObject.Find("Main Camera").transform.Find("Tanqiu_t").gameObject.SetActive(true);
@@ -65,7 +70,6 @@ public class startGame : MonoBehaviour
         GameObject.Find("biaoti").GetComponent<Animator>().Play("biaotichuxian1");
         GameObject.Find("Canvass").transform.Find("GameObject").transform.Find("Image (1)").GetComponent<Animator>().Play("guangzhaozhuan1");
         GameObject.Find("Canvass").transform.Find("GameObject").GetComponent<Animator>().Play("guangzhaozhuan2");
-        // Throws if either particle spawner is already gone, so startGames must run only once.
         Destroy(GameObject.Find("newlizi").gameObject);
         Destroy(GameObject.Find("newlizi2").gameObject);
     }

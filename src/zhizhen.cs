@@ -19,6 +19,7 @@ public class zhizhen : MonoBehaviour
         slider = gameObject.GetComponent<Slider>();
         // Starts at the centre of the 0–1 range, which matches the launcher's neutral direction.
         slider.value = 0.5f;
+        oldValue = slider.value;
     }
 
     // Update is called once per frame

@@ -50,6 +50,7 @@ public class HomeTests
         Assert.True(Host.Get<Image>(Start + "startButtons/beijing").color.a < 0.5f);
         Assert.True(Host.Get<AudioSource>("Main Camera/start").volume < 0.5f);
         Assert.True(Active(Start + "startButtons"));
+        Assert.DoesNotContain("Exception", Host.Printed(() => Host.Do("call Main Camera/start startGame startGames")));
         Program.Wait(2.1f);
         foreach (string gone in new[] { "startButtons", "Canvass/biaoti", "start_image", "Canvass/zhuyao" }) Assert.False(Active(Start + gone));
         Assert.Null(Host.Find(Start + "Canvass/newlizi"));
@@ -196,10 +197,14 @@ public class HomeTests
         for (int i = 0; i < 4; i++) Host.Call("Main/Canvas/shezhi mUIScript getBaimao");
         Assert.True(Active("Main Camera/Main_t/bg_map/maojiao2"));
         Assert.False(Active("Main Camera/Main_t/bg_map/maojiao3"));
+        Host.Call("Main/Canvas/shezhi mUIScript getHeimao");
+        Host.Call("Main/Canvas/shezhi mUIScript getBaimao");
+        Assert.Equal(2, Host.GM.maojiao);
         Host.Do("call Main Camera/Main_t/bg_map GameMain qingzishangchang", "wait 5");
         Assert.False(Active("Main Camera/Main_t/bg_map/maojiao1") || Active("Main Camera/Main_t/bg_map/maojiao2"));
         Host.Do("call Main Camera/Tanqiu_t/Tanqiu/mao shooterSystem backMain", "wait 5");
         Assert.True(Active("Main Camera/Main_t/bg_map/maojiao1") && Active("Main Camera/Main_t/bg_map/maojiao2"));
+        Assert.False(Active("Main Camera/Main_t/bg_map/maojiao3"));
     }
 
     [Fact]

@@ -85,9 +85,11 @@ public class MatchTests
     {
         Host.Start();
         Host.GM.curCZsize = 3;
+        Host.GM.chaoCZsize = 2;
         Host.GM.gameTime -= 1;
         Host.Do("wait 0.2");
         Assert.Equal(0, Host.GM.curCZsize);
+        Assert.Equal(0, Host.GM.chaoCZsize);
         Host.Call("bg_map GameMain qingzishangchang");
         Assert.NotNull(Loading);
         Assert.Equal(100, Host.Food);
@@ -120,6 +122,7 @@ public class MatchTests
         shooterSystem ss = Host.Shooter;
         Transform mubiao = Host.Find("Tanqiu/mao/xian/mubiao").transform;
         float ahead = mubiao.position.x;
+        Assert.Equal(Host.Find("Tanqiu/mao").transform.position.x, ahead, 3);
         Host.Do("hold LeftArrow", "wait 0.2", "release LeftArrow");
         Assert.True(mubiao.position.x < ahead - 0.1f);
         Host.Do("call Main Camera/Tanqiu_t/Tanqiu/Canvas/zhizhen Slider set_value 0.9", "wait 0.02");
