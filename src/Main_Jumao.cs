@@ -1111,26 +1111,25 @@ using UnityEngine.UI;
         //解锁猫窝
         public void openMaojiao()
         {
-            // A nest opens only when the count equals a threshold exactly (1, 5, 8, 12, 15), and
-            // only once: a merge can bring the count back to a threshold already passed.
+            // A nest opens only when the count equals a threshold exactly (1, 5, 8, 12, 15).
             // Passing a threshold without landing on it does not open that nest.
-            if (mZhi.mao == 1 && GMmanager.maojiao < 1)
+            if (mZhi.mao == 1)
             {
                 addMaojiao(1);
             }
-            if (mZhi.mao == 5 && GMmanager.maojiao < 2)
+            if (mZhi.mao == 5)
             {
                 addMaojiao(2);
             }
-            if (mZhi.mao == 8 && GMmanager.maojiao < 3)
+            if (mZhi.mao == 8)
             {
                 addMaojiao(3);
             }
-            if (mZhi.mao == 12 && GMmanager.maojiao < 4)
+            if (mZhi.mao == 12)
             {
                 addMaojiao(4);
             }
-            if (mZhi.mao == 15 && GMmanager.maojiao < 5)
+            if (mZhi.mao == 15)
             {
                 addMaojiao(5);
             }
@@ -1138,6 +1137,11 @@ using UnityEngine.UI;
 
         public void addMaojiao(int num)
         {
+            // Each nest opens once: a merge can bring the count back to a threshold already passed.
+            if (GMmanager.maojiao >= num)
+            {
+                return;
+            }
             // Each nest is initialised once before it is opened.
             if (!GameObject.Find("bg_map").transform.Find("maojiao" + num).GetComponent<MaoJiao>().isInit)
             {
