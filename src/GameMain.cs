@@ -230,8 +230,7 @@ public class GameMain : MonoBehaviour {
 	}
 
 	public void jisuanChushihua(){
-		System.DateTime dd = new System.DateTime();  
-		dd =System.DateTime.Now;  
+		System.DateTime dd = System.DateTime.Now;  
 		// Whole days since DateTime.MinValue in local time, so the counter rolls over at local
 		// midnight and a clock change can reset it early or delay it.
 		System.TimeSpan span = dd.Subtract(new System.DateTime());  
@@ -240,7 +239,7 @@ public class GameMain : MonoBehaviour {
 		// Only a forward day change resets the free count and the paid count, so paid entry prices
 		// rise per day.
 		if (timel - gameTime > 0) {
-			gameTime = (int)curtime;
+			gameTime = timel;
 			curCZsize = 0;
 			chaoCZsize = 0;
 

@@ -171,8 +171,6 @@ using UnityEngine.UI;
         // 检测是否经验升级
         public void detectionExpAlter()
         {
-            // temp is not read afterwards.
-            Vector3 temp = gameObject.transform.localScale;
             // Division is in float because BigNum is a float. With growUp 110 and BigNum 220, the
             // scale is OldScale times 1.5.
             gameObject.transform.localScale =
@@ -187,7 +185,7 @@ using UnityEngine.UI;
 
         public void loadConsume()
         {
-            for (int i = 1; i < (int) GMmanager.jsonConfig.consume.Count; i++)
+            for (int i = 1; i < GMmanager.jsonConfig.consume.Count; i++)
             {
                 JsonData data = GMmanager.jsonConfig.consume["" + i];
             }
@@ -462,9 +460,6 @@ using UnityEngine.UI;
                 .gameObject.SetActive(true);
             GameObject.Find("Main_t").transform.Find("Main").transform.Find("Canvas").transform.Find("jangliguangbi")
                 .gameObject.SetActive(false);
-            bool isO = GameObject.Find("Main_t").transform.Find("Main").transform.Find("Canvas")
-                .transform.Find("jiangli")
-                .gameObject.GetComponent<Animator>().enabled;
             GameObject.Find("Main_t").transform.Find("Main").transform.Find("Canvas").transform.Find("jiangli")
                 .gameObject.GetComponent<Animator>().enabled = true;
             GameObject.Find("Main_t").transform.Find("Main").transform.Find("Canvas").transform.Find("jiangli")
@@ -568,8 +563,7 @@ using UnityEngine.UI;
                     }
                     // The new cat appears where the first consumed cat stood. The particles of the
                     // other cat fly to this point.
-                    Vector3 pos1 = obj.obj.transform.position;
-                    pos = new Vector2(pos1.x, obj.obj.transform.position.y);
+                    pos = obj.obj.transform.position;
                     Destroy(obj.obj);
                     baimaoList.RemoveAt(i);
                     // After RemoveAt(i), index i holds the next element, so the search for the
@@ -582,13 +576,12 @@ using UnityEngine.UI;
                         {
                             continue;
                         }
-                        Vector3 pos2 = obj2.obj.transform.position;
-                        Vector2 pos3 = new Vector2(pos2.x, obj2.obj.transform.position.y);
+                        Vector2 liziPos = obj2.obj.transform.position;
                         Destroy(obj2.obj);
                         baimaoList.RemoveAt(k);
                         GameObject templi = Instantiate(shengjilizi[0]);
-                        templi.transform.position = new Vector3(pos3.x, pos3.y);
-                        templi.GetComponent<shengjiMove>().mubiaodian = new Vector2(pos.x, pos.y);
+                        templi.transform.position = new Vector3(liziPos.x, liziPos.y);
+                        templi.GetComponent<shengjiMove>().mubiaodian = pos;
                         break;
                     }
                     // The counters are lowered by the number of cats consumed, keeping y, maoSize
@@ -666,8 +659,7 @@ using UnityEngine.UI;
                     {
                         continue;
                     }
-                    Vector3 pos1 = obj.obj.transform.position;
-                    pos = new Vector2(pos1.x, obj.obj.transform.position.y);
+                    pos = obj.obj.transform.position;
                     Destroy(obj.obj);
                     heimaoList.RemoveAt(i);
                     // Each pass removes the next free cat at or after i. Removing shifts later
@@ -682,13 +674,12 @@ using UnityEngine.UI;
                             {
                                 continue;
                             }
-                            Vector3 pos2 = obj2.obj.transform.position;
-                            Vector2 pos3 = new Vector2(pos2.x, obj2.obj.transform.position.y);
+                            Vector2 liziPos = obj2.obj.transform.position;
                             Destroy(obj2.obj);
                             heimaoList.RemoveAt(j);
                             GameObject templi = Instantiate(shengjilizi[1]);
-                            templi.transform.position = new Vector3(pos3.x, pos3.y);
-                            templi.GetComponent<shengjiMove>().mubiaodian = new Vector2(pos.x, pos.y);
+                            templi.transform.position = new Vector3(liziPos.x, liziPos.y);
+                            templi.GetComponent<shengjiMove>().mubiaodian = pos;
                             break;
                         }
                     }
@@ -764,8 +755,7 @@ using UnityEngine.UI;
                     {
                         continue;
                     }
-                    Vector3 pos1 = obj.obj.transform.position;
-                    pos = new Vector2(pos1.x, obj.obj.transform.position.y);
+                    pos = obj.obj.transform.position;
                     Destroy(obj.obj);
                     lanmaoList.RemoveAt(i);
                     // Same pattern as the grey merge: one cat at i plus three more passes gives
@@ -780,13 +770,12 @@ using UnityEngine.UI;
                             {
                                 continue;
                             }
-                            Vector3 pos2 = obj2.obj.transform.position;
-                            Vector2 pos3 = new Vector2(pos2.x, obj2.obj.transform.position.y);
+                            Vector2 liziPos = obj2.obj.transform.position;
                             Destroy(obj2.obj);
                             lanmaoList.RemoveAt(j);
                             GameObject templi = Instantiate(shengjilizi[2]);
-                            templi.transform.position = new Vector3(pos3.x, pos3.y);
-                            templi.GetComponent<shengjiMove>().mubiaodian = new Vector2(pos.x, pos.y);
+                            templi.transform.position = new Vector3(liziPos.x, liziPos.y);
+                            templi.GetComponent<shengjiMove>().mubiaodian = pos;
                             break;
                         }
                     }
@@ -1037,7 +1026,6 @@ using UnityEngine.UI;
             obj.obj = newObj;
             obj.isExe = false;
             obj.type = mao + 1;
-            int temp1 = gameObject.GetComponent<Layout>().maoObj.Length + 1;
             gameObject.GetComponent<Layout>().maoObj[maoSize] = newObj;
             maoSize += 1;
             if (mao == 0)

@@ -225,7 +225,7 @@ public class mUIScript : MonoBehaviour
         float BigNum = GameObject.Find("jumao").GetComponent<Main_Jumao>().BigNum;
         // Weight equals 2 + growUp / (BigNum - 100), rounded to 3 decimals; growUp 50 with BigNum
         // 150 gives 3. BigNum must not be 100.
-        gameObject.transform.Find("Content").transform.Find("tizhong").gameObject.GetComponent<UnityEngine.UI.Text>().text = (float)(Mathf.Round((2 + _num / (BigNum - 100)) * 1000) / 1000) + "";
+        gameObject.transform.Find("Content").transform.Find("tizhong").gameObject.GetComponent<UnityEngine.UI.Text>().text = Mathf.Round((2 + _num / (BigNum - 100)) * 1000) / 1000 + "";
     }
 
     /// <summary>

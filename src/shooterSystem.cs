@@ -301,7 +301,6 @@ public class shooterSystem : MonoBehaviour {
 
 	//判定函数
 	public bool isFashe() {
-		bool temp = false;
         // Shots are refused in the last 2 s of gameTime, and the clock icon shows this.
         // jiazaishijian is not counted.
         if ((Time.time - startTime) >= gameTime - 2) {
@@ -322,7 +321,7 @@ public class shooterSystem : MonoBehaviour {
 			return true;
 		}
         sysnDanyao();
-		return temp;
+		return false;
 	}
 
     public void sysnDanyao() {

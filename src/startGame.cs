@@ -76,36 +76,30 @@ public class startGame : MonoBehaviour
     public void startCloseStartWindow()
     {
         Color temcolor = bejing1.color;
-        temcolor = new Color(temcolor.r, bejing1.color.g, bejing1.color.b, bejing1.color.a);
         // A fixed 0.015 alpha is taken off per fixed step, so 67 steps reach 0 from full. At the
         // default 0.02 s step this is about 1.3 s, well before the 3 s cutoff.
         temcolor.a -= 0.015f;
-        bejing1.color = new Color(temcolor.r, temcolor.g, temcolor.b, temcolor.a);
+        bejing1.color = temcolor;
 
         temcolor = button1.color;
-        temcolor = new Color(temcolor.r, button1.color.g, button1.color.b, button1.color.a);
         temcolor.a -= 0.015f;
-        button1.color = new Color(temcolor.r, temcolor.g, temcolor.b, temcolor.a);
+        button1.color = temcolor;
 
         temcolor = chibang11.color;
-        temcolor = new Color(temcolor.r, chibang11.color.g, chibang11.color.b, chibang11.color.a);
         temcolor.a -= 0.015f;
-        chibang11.color = new Color(temcolor.r, temcolor.g, temcolor.b, temcolor.a);
+        chibang11.color = temcolor;
 
         temcolor = chibang22.color;
-        temcolor = new Color(temcolor.r, chibang22.color.g, chibang22.color.b, chibang22.color.a);
         temcolor.a -= 0.015f;
-        chibang22.color = new Color(temcolor.r, temcolor.g, temcolor.b, temcolor.a);
+        chibang22.color = temcolor;
 
         temcolor = zi1.color;
-        temcolor = new Color(temcolor.r, zi1.color.g, zi1.color.b, zi1.color.a);
         temcolor.a -= 0.015f;
-        zi1.color = new Color(temcolor.r, temcolor.g, temcolor.b, temcolor.a);
+        zi1.color = temcolor;
 
         temcolor = startimage.color;
-        temcolor = new Color(temcolor.r, startimage.color.g, startimage.color.b, startimage.color.a);
         temcolor.a -= 0.015f;
-        startimage.color = new Color(temcolor.r, temcolor.g, temcolor.b, temcolor.a);
+        startimage.color = temcolor;
 
         // The start-screen music fades at the same rate as the images.
         gameObject.GetComponent<AudioSource>().volume -= 0.015f;

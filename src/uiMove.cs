@@ -21,27 +21,21 @@ public class uiMove : MonoBehaviour
     }
     void FixedUpdate()
     {
-        Vector3 tempPos = this.transform.position;
         this.transform.localPosition = Vector3.MoveTowards(this.transform.localPosition, terget, Time.deltaTime * speedUp);
-        float temp_num;
-        temp_num = gameObject.transform.localPosition.x;
+        float temp_num = gameObject.transform.localPosition.x;
         // Buttons at x 0 or less (the left pair and chuzheng) take their fade from y instead of x.
         if (gameObject.transform.localPosition.x < 0.002f)
         {
             temp_num = gameObject.transform.localPosition.y;
         }
 
-        Color color;
-        color = new Color();
-        color = gameObject.GetComponent<Image>().color;
+        Color color = gameObject.GetComponent<Image>().color;
         // Fully opaque at 240 units from the centre; for example at 120 the alpha is 0.5, and at 0
         // it is hidden.
         color.a = Mathf.Abs(temp_num) * (1 / 240.0f);
         gameObject.GetComponent<Image>().color = color;
 
-        Color color1;
-        color1 = new Color();
-        color1 = gameObject.transform.Find("Text").GetComponent<Text>().color;
+        Color color1 = gameObject.transform.Find("Text").GetComponent<Text>().color;
         color1.a = color.a;
         gameObject.transform.Find("Text").GetComponent<Text>().color = color1;
     
