@@ -199,9 +199,8 @@ public class GameMain : MonoBehaviour {
 	}
 	public void jianshaoCZsize()
 	{
-		// The cap here is the literal 3, not dayCZSize; entries beyond it count as paid and raise
-		// the next paid price.
-		if (curCZsize + 1 > 3) {
+		// Entries beyond the free daily allowance count as paid and raise the next paid price.
+		if (curCZsize + 1 > dayCZSize) {
 			chaoCZsize++;
 		} else {
 			curCZsize++;
@@ -326,14 +325,14 @@ public class GameMain : MonoBehaviour {
 	/// the next check.
 	/// </summary>
 	public void JianceTimeOver(){
-		double a = Time.time;
+		double now = Time.time;
 		pretime = Time.time;
 		for (int i = 0; i < chuzhengdemao.Count; i++) {
 			CZMaoXinXi curObj = (CZMaoXinXi)chuzhengdemao [i];
             // dian is always set to the type (1..5) when trips are added here, so zero only marks
             // entries made elsewhere.
             if (curObj.dian != 0)
-				if (curObj.overTime - a < 0){
+				if (curObj.overTime - now < 0){
                     if (curObj.type == 1)
                     {
                         jiancemao(JumaoScript.baimaoList,i);
@@ -362,10 +361,10 @@ public class GameMain : MonoBehaviour {
 	/// Takes the first cat in the list marked as on a trip, not necessarily the one whose timer
 	/// ended; cats of one colour are treated as interchangeable.
 	/// </summary>
-	public void jiancemao(ArrayList lise,int index)
+	public void jiancemao(ArrayList list,int index)
 	{
-		for (int i = 0; i < lise.Count; i++) {
-			Main_Jumao.MaoXinXi curObj = (Main_Jumao.MaoXinXi)lise [i];
+		for (int i = 0; i < list.Count; i++) {
+			Main_Jumao.MaoXinXi curObj = (Main_Jumao.MaoXinXi)list [i];
 			if (curObj.isExe) {
 				curObj.isExe = false;
 				curObj.style = 0;
@@ -373,7 +372,7 @@ public class GameMain : MonoBehaviour {
                 int ind=Random.Range(0,awardPoi.Length);
                 curObj.obj.GetComponent<MaoMove>().setTerget(new Vector3(awardPoi[ind].x,awardPoi[ind].y));
                 curObj.obj.GetComponent<MaoAward>().setAwardState(true,true);
-				lise [i] = curObj;
+				list [i] = curObj;
 				// The trip entry is removed only if a busy cat was found; otherwise it remains and
 				// is checked again on the next tick.
 				chuzhengdemao.RemoveAt (index);
@@ -490,7 +489,7 @@ public class GameMain : MonoBehaviour {
 		jsonConfig.writeMaoXinxi ();
 		jsonConfig.writeCZMaoXinxi ();
 	}
-	public void loadDada(){
+	public void loadData(){
         jsonConfig.loadMaoXinxi();
         jsonConfig.loadCZMaoXinxi();
         JumaoObj.GetComponent<MaoMoudle>().initMoudle();

@@ -1147,7 +1147,7 @@ using UnityEngine.UI;
         {
             GMmanager.initMain();
             GMmanager.jsonConfig.initJson();
-            GMmanager.loadDada();
+            GMmanager.loadData();
             // maxLevel is the number of levels in the jumao table.
             maxLevel = GMmanager.jsonConfig.jumao.Count;
             // The colour ids run 1..5 here, not the 0-based prefab indices.
