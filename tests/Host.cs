@@ -81,7 +81,7 @@ public static class Host
 
     public static Main_Jumao Jumao { get { return Get<Main_Jumao>("Main/jumao"); } }
 
-    public static GameMain GM { get { return Program.Find("Main Camera/Main_t/bg_map").GetComponent<GameMain>(); } }
+    public static GameMain GM { get { return Get<GameMain>("bg_map"); } }
 
     /// <summary>What the commands printed (the ad stand-in's lines, exceptions).</summary>
     public static string Printed(Action run)
