@@ -195,14 +195,15 @@ public static class Scene
         Child(Child(mao, "xian"), "mubiao", 0, 1);
         shooter.obj = new GameObject[4];
         shooter.liziObj = new GameObject[4];
+        // Ball sizes are guesses (Unity's scene is not here), small enough that a burst's balls seldom land on each other.
         for (int i = 0; i < 4; i++)
         {
-            shooter.obj[i] = Ball("qiu" + (i + 1), 0.3f);
+            shooter.obj[i] = Ball("qiu" + (i + 1), 0.2f);
             shooter.liziObj[i] = Prefab("baozha" + (i + 1));
             shooter.liziObj[i].AddComponent<zidongxiaoshi>();
             shooter.liziObj[i].AddComponent<Animator>();
         }
-        shooter.hebing = Ball("hebing", 0.4f);
+        shooter.hebing = Ball("hebing", 0.25f);
         shooter.kuosan = Prefab("kuosan");
         shooter.kuosan.AddComponent<dingshiShanchu>();
         for (int i = 1; i <= 4; i++)
