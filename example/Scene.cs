@@ -195,7 +195,8 @@ public static class Scene
         Child(Child(mao, "xian"), "mubiao", 0, 1);
         shooter.obj = new GameObject[4];
         shooter.liziObj = new GameObject[4];
-        // Ball sizes are guesses (Unity's scene is not here), small enough that a burst's balls seldom land on each other.
+        // Ball sizes are guesses (Unity's scene is not here), small enough that a burst's balls
+        // seldom land on each other.
         for (int i = 0; i < 4; i++)
         {
             shooter.obj[i] = Ball("qiu" + (i + 1), 0.2f);

@@ -236,7 +236,7 @@ public class GameMain : MonoBehaviour {
 		double curtime = span.TotalDays;
 		int timel = (int)curtime;
 		// Only a forward day change resets the free count and the paid count, so paid entry prices
-		// rise per day.
+		// start over each day.
 		if (timel - gameTime > 0) {
 			gameTime = timel;
 			curCZsize = 0;

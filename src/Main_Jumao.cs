@@ -580,7 +580,7 @@ using UnityEngine.UI;
                         Destroy(obj2.obj);
                         baimaoList.RemoveAt(k);
                         GameObject templi = Instantiate(shengjilizi[0]);
-                        templi.transform.position = new Vector3(liziPos.x, liziPos.y);
+                        templi.transform.position = liziPos;
                         templi.GetComponent<shengjiMove>().mubiaodian = pos;
                         break;
                     }
@@ -678,7 +678,7 @@ using UnityEngine.UI;
                             Destroy(obj2.obj);
                             heimaoList.RemoveAt(j);
                             GameObject templi = Instantiate(shengjilizi[1]);
-                            templi.transform.position = new Vector3(liziPos.x, liziPos.y);
+                            templi.transform.position = liziPos;
                             templi.GetComponent<shengjiMove>().mubiaodian = pos;
                             break;
                         }
@@ -774,7 +774,7 @@ using UnityEngine.UI;
                             Destroy(obj2.obj);
                             lanmaoList.RemoveAt(j);
                             GameObject templi = Instantiate(shengjilizi[2]);
-                            templi.transform.position = new Vector3(liziPos.x, liziPos.y);
+                            templi.transform.position = liziPos;
                             templi.GetComponent<shengjiMove>().mubiaodian = pos;
                             break;
                         }
